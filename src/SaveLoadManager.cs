@@ -94,7 +94,7 @@ public class SaveLoadManager : MonoBehaviour {
 	
 	public int GetIsLevelLocked(int index)
 	{
-		return 1;
+		return PlayerPrefs.GetInt("levelislocked " + index, 1);
 	}
 	
 	public void SaveIsLevelComplete(int index, int status)
