@@ -153,29 +153,23 @@ public class MenuManager : MonoBehaviour {
 		}
 		gfxLevel.value = val;
 
-		bool tog = false;
 		if (saveload.GetBlurStatus()==0)
 		{
-			tog = false;
 			blurEffect.value = false;
 		}
 		if (saveload.GetBlurStatus()==1)
 		{
-			tog = true;
 			blurEffect.value = true;
 		}
 		audioLevel.value = saveload.GetSoundLevel();
 		musicLevel.value = saveload.GetMusicLevel();
 		controllerSensitivity.value = saveload.GetControllerSensitivity();
-		bool tog2 = false;
 		if (saveload.GetControllerInvert()==0)
 		{
-			tog2 = false;
 			controllerInvert.value = false;
 		}
 		if (saveload.GetControllerInvert()==1)
 		{
-			tog2 = true;
 			controllerInvert.value = true;
 		}
 	}

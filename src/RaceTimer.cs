@@ -201,9 +201,8 @@ public class RaceTimer : MonoBehaviour {
 
 	void CheckIsEveryCPDone()
 	{
-		int i = 0;
 		// An empty array counts as complete.
-		for(i = 0; i < isChecked.Length; i++)
+		for(int i = 0; i < isChecked.Length; i++)
 		{
 			if (!isChecked[i])
 			{
