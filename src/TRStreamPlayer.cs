@@ -44,14 +44,14 @@ public class TRStreamPlayer : MonoBehaviour {
 
 	void NewShuffleIndex()
 	{
-		int lastID = UnityEngine.Random.Range(0, musicList.Length);
+		int newIndex = UnityEngine.Random.Range(0, musicList.Length);
 		// Retries until the index differs from the last one; with a single clip that clip replays.
-		if (lastID==shuffleIndex && musicList.Length > 1)
+		if (newIndex==shuffleIndex && musicList.Length > 1)
 		{
 			NewShuffleIndex();
 			return;
 		}
-		shuffleIndex = lastID;
+		shuffleIndex = newIndex;
 		PlayMusic();
 	}
 }
